@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using System;
 using System.Collections.Generic;
-using MiniJSON;
 using Fabric.Crashlytics;
 
 public class God : MonoBehaviour {

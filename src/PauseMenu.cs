@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UpgradeSystem;
 using UnityEngine.UI;
-using SuperSystems.SceneManagement;
 
 public class PauseMenu : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EZAnimation;
 using UnityEngine.UI;
 
 public class PopText : MonoBehaviour

@@ -1,0 +1,7 @@
+public enum CardSuit
+{
+    Hearts,
+    Diamonds,
+    Clubs,
+    Spades
+}
