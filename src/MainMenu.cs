@@ -15,6 +15,7 @@ public class MainMenu : MonoBehaviour {
 		// Card sprites are set up here, before any game scene uses them.
 		UICard.InitSprites();
 		SimpleScores.scoreVersion = GlobalScores.V_SCORES;
+		Achievements.Init();
 
 		// The leaderboard is loaded at start and the result is not used.
 		Social.LoadScores("poker_pop", scores => {

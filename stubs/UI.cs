@@ -6,7 +6,14 @@ namespace UnityEngine.UI
 {
     public class Text : Behaviour
     {
-        public string text = string.Empty;
+        private string value = string.Empty;
+
+        /// <summary>Null is kept as empty text.</summary>
+        public string text
+        {
+            get { return value; }
+            set { this.value = value ?? string.Empty; }
+        }
     }
 
     public class Image : Behaviour

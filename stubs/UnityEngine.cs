@@ -20,6 +20,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 go.destroyed = true;
+                go.transform.SetParent(null);
                 foreach (Transform child in go.transform)
                     Destroy(child.gameObject);
             }

@@ -10,7 +10,7 @@ using Xunit;
 public class RulesTests
 {
     /// <summary>"AS TH 2C JK": value then suit letter; JK is a joker.</summary>
-    static List<Card> Hand(string cards)
+    public static List<Card> Hand(string cards)
     {
         const string values = "23456789TJQKA";
         return cards.Split(' ').Select(x => x == "JK" ? Card.NewJoker() : new Card(
@@ -81,8 +81,10 @@ public class RulesTests
         var log = new StringWriter();
         var error = Console.Error;
         Console.SetError(log);
-        new GameObject("God").AddComponent<God>().DebugScoreCurve();
+        var god = new GameObject("God").AddComponent<God>();
+        god.DebugScoreCurve();
         Console.SetError(error);
+        UnityEngine.Object.Destroy(god.gameObject);
 
         Assert.Contains("Level 1: 30/35", log.ToString());
         Assert.Contains("Level 99: 1/444", log.ToString());
@@ -103,6 +105,7 @@ public class RulesTests
         Assert.Equal(9, cumulative.GetCost(god, 3, 2, 10));
         Assert.Equal(0, multiply.GetCost(god, 2, 0, 10));
         Assert.Equal(6, multiply.GetCost(god, 2, 3, 10));
+        UnityEngine.Object.Destroy(god.gameObject);
     }
 
     [Fact]
