@@ -21,6 +21,8 @@ public static class Program
             Console.WriteLine("> " + line);
             Console.WriteLine(Run(line));
         }
+        if (Quit)
+            Console.WriteLine("(the game quit)");
     }
 
     /// <summary>Registers the scenes and shows the main menu, as the phone starts the game.</summary>
@@ -72,13 +74,13 @@ public static class Program
     }
 
     /// <summary>
-    /// Steps the loop until nothing is pending. A text shown on the way whose object is gone, or
+    /// Steps the loop a frame, then until nothing is pending. A text shown on the way whose object is gone, or
     /// shows nothing, by then is listed too (floating points, big words).
     /// </summary>
     static string Settle(List<string> before)
     {
         var seen = new List<(GameObject go, string line)>();
-        for (int frame = 0; frame < 100000 && Engine.Pending; frame++)
+        for (int frame = 0; frame == 0 || (frame < 100000 && Engine.Pending); frame++)
         {
             Engine.Step();
             seen.AddRange(Shown(false).SelectMany(x => Lines(x).Select(line => (x, line))));
@@ -96,23 +98,22 @@ public static class Program
     /// <summary>The scene's objects, depth first: the active ones, or with all, every one.</summary>
     static IEnumerable<GameObject> Shown(bool all)
     {
-        var shown = new List<GameObject>();
-        void Visit(GameObject go)
-        {
-            if (!all && !go.activeInHierarchy)
-                return;
-            shown.Add(go);
-            foreach (Transform child in go.transform)
-                Visit(child.gameObject);
-        }
-        foreach (var root in Engine.Roots)
-            Visit(root);
-        return shown;
+        return Engine.Roots.SelectMany(x => Tree(x, all)).ToList();
     }
 
+    static IEnumerable<GameObject> Tree(GameObject go, bool all)
+    {
+        if (!all && !go.activeInHierarchy)
+            return new GameObject[0];
+        return new[] { go }.Concat(go.transform.Cast<Transform>().SelectMany(x => Tree(x.gameObject, all)));
+    }
+
+    /// <summary>The buttons on; a panel (buttons other than cards) on top takes the taps from what lies under it.</summary>
     static IEnumerable<Button> Buttons()
     {
-        return Shown(false).Select(x => x.GetComponent<Button>()).Where(x => x != null);
+        var top = Engine.Roots.LastOrDefault(root => Tree(root, false).Skip(1)
+            .Any(x => x.GetComponent<Button>() != null && x.GetComponent<UICard>() == null));
+        return (top == null ? Shown(false) : Tree(top, false)).Select(x => x.GetComponent<Button>()).Where(x => x != null);
     }
 
     static List<string> Lines()

@@ -55,9 +55,16 @@ public class LevelMenu : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Hands the last score and level to the platform's sharing, here a mail.
+	/// </summary>
 	public void Share() {
+		var line = string.Format("I scored {0} points and reached level {1}!",
+			GlobalScores.LastScore.ToString("n0"), GlobalScores.LastLevel);
+		Application.OpenURL("mailto:?subject=My%20score&body=" + System.Uri.EscapeDataString(line));
 	}
 
 	public void Home() {
+		SceneManager.LoadScene("MainMenu");
 	}
 }

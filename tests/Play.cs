@@ -18,6 +18,23 @@ public static class Play
         return Program.Launch();
     }
 
+    /// <summary>Puts known cards on top of the deck, the first drawn first.</summary>
+    public static void Stack(string cards)
+    {
+        foreach (var card in RulesTests.Hand(cards).AsEnumerable().Reverse())
+            Hand.Deck.cards.Push(card);
+    }
+
+    /// <summary>A draw the player can't afford with a hand that scores nothing: a last chance.</summary>
+    public static string LastChance(string redrawn)
+    {
+        Hand.God.DrawPenalty.BaseCost[0] = 99;
+        Deal("2H 5D 7C 9S JH");
+        Run("tap 1");
+        Stack(redrawn);
+        return Run("draw");
+    }
+
     public static string Run(string command)
     {
         return Program.Run(command);
