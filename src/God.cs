@@ -40,9 +40,6 @@ public class God : MonoBehaviour {
 	static void ReportScore(int score) {
 		try {
 			var id = "poker_pop";
-			// The second assignment overrides the first, so scores are reported under
-			// "LEADERBOARD_ID".
-			id = "LEADERBOARD_ID";
 
 			Social.ReportScore(score, id, result => {
 			});

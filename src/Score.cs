@@ -71,7 +71,7 @@ public class Score
         this.God = god;
         // Cleared so the results screen shows nothing until PostScores runs.
         GlobalScores.LatestScores = null;
-        GlobalScores.LastLevel = 1;
+        GlobalScores.LastLevel = Level;
         DrawsThisHand = 0;
         Goal = ScoreCurve.Current(new ScoreCurve.State(Level));
         Current = Goal.Start;
