@@ -218,7 +218,7 @@ public static class Scenes
         hand.Audio = Add<Audio>("audio");
         hand.Audio.Source = hand.Audio.gameObject.AddComponent<AudioSource>();
         foreach (var field in typeof(Audio).GetFields().Where(x => x.FieldType == typeof(AudioClip)))
-            field.SetValue(hand.Audio, new AudioClip { name = field.Name, length = 0.5f });
+            field.SetValue(hand.Audio, new AudioClip { name = field.Name });
 
         hand.HowToPlay = Rules();
     }

@@ -30,7 +30,6 @@ namespace UnityEngine
         /// <summary>One frame: Awake and Start, Update, due Invokes, animators, LateUpdate, then the end of frame.</summary>
         public static void Step()
         {
-            Time.deltaTime = FrameTime;
             Time.time += FrameTime;
 
             var scripts = Live.OfType<MonoBehaviour>().Where(x => !x.awoken).ToList();

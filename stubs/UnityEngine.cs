@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -150,12 +149,6 @@ namespace UnityEngine
     public struct Vector2
     {
         public float x, y;
-
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
     }
 
     public struct Quaternion
@@ -188,7 +181,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; }
     }
 
     public static class Mathf
@@ -206,12 +198,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
+        private static readonly System.Random random = new System.Random();
 
         /// <summary>0 to 1, both included.</summary>
         public static float value => (float)(random.Next(int.MaxValue) / (double)(int.MaxValue - 1));
@@ -380,20 +367,16 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length;
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        private float end = float.MinValue;
 
-        public bool isPlaying => Time.time < end;
-
+        /// <summary>Writes the clip played to the log.</summary>
         public void Play()
         {
             Debug.Log("AudioSource.Play: " + clip.name);
-            end = Time.time + clip.length;
         }
     }
 }
