@@ -24,6 +24,7 @@ public class SaveTests
         Play.Run("play");
         Play.Deal("JK JK JK JK JK");
         var cards = Cards(Play.Run("play"));
+        var deck = Play.Hand.Deck.DebugCards();
         Play.Run("pause");
         Assert.Contains("buttons: play, rules, stats", Play.Run("leave"));
 
@@ -31,7 +32,7 @@ public class SaveTests
         var screen = Play.Run("play");
         Assert.Contains("level banner: Level 2", screen);
         Assert.Equal(cards, Cards(screen));
-        Assert.Equal(55, Play.Hand.Deck.DebugCards().Count + Play.Hand.Deck.GetHand().Count);
+        Assert.Equal(deck, Play.Hand.Deck.DebugCards());
 
         Assert.Contains("level reached: 2", LoseGame());
         Assert.Null(QuickSave.Load(false));
