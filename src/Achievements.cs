@@ -31,8 +31,7 @@ public static class Achievements
     }
 
     /// <summary>
-    /// Sign-in runs when PokerPlayGames.Authed is set, and also on the first launch ever; both can
-    /// trigger it twice.
+    /// Sign-in runs when PokerPlayGames.Authed is set, or else on the first launch ever.
     /// </summary>
     public static void Init()
     {
@@ -41,8 +40,7 @@ public static class Achievements
         {
             Authenticate();
         }
-
-        if (!HasAutoconnected)
+        else if (!HasAutoconnected)
         {
             Authenticate();
         }

@@ -56,8 +56,8 @@ public class Deck {
   }
 
   private void onDiscard(Card card) {
-    // Remove takes the first equal card, so a different joker instance may leave the hand.
-    hand.Remove(card);
+    // Jokers all equal each other, so the card leaves the hand by reference.
+    hand.RemoveAll(x => ReferenceEquals(x, card));
     if (OnDeckDiscard != null) {
       OnDeckDiscard(card);
     }

@@ -29,7 +29,7 @@ public class MainMenu : MonoBehaviour {
 
 		// Escape closes the rules screen if it's open, otherwise it quits the app. A 0.25 s
 		// lockout stops one press from doing both.
-		if (Input.GetKey(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			if (this.HowToPlay.gameObject.activeInHierarchy) {
 				this.HowToPlay.gameObject.SetActive(false);
 			}

@@ -181,9 +181,8 @@ public class UIHand : MonoBehaviour {
 			return;
 		}
 
-		// GetKey fires every frame the key is held; the 0.25 s lockout stops pause from toggling
-		// on and off.
-		if (Input.GetKey(KeyCode.Escape)) {
+		// Only a new press toggles pause, so a held key doesn't toggle it on and off.
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			if (this.PauseMenu.IsPaused()) {
 				this.Unpause();
 			}
@@ -792,7 +791,8 @@ public class UIHand : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Returns false if the saved hand holds a duplicate card, so the caller can drop the save.
+	/// Returns false if the saved hand holds a duplicate card other than a joker, so the caller can
+	/// drop the save.
 	/// </summary>
 	bool RestoreHand() {
 		this.isFromQuickSave = false;
@@ -800,7 +800,7 @@ public class UIHand : MonoBehaviour {
 		var hand = this.Deck.hand;
 		var seen = new HashSet<Card>();
 		for (int i = 0; i < hand.Count; i++) {
-			if (seen.Contains(hand[i])) {
+			if (!hand[i].IsJoker() && seen.Contains(hand[i])) {
 				return false;
 			}
 			seen.Add(hand[i]);

@@ -60,6 +60,7 @@ namespace UnityEngine
                 animator.Advance(FrameTime);
 
             Broadcast("LateUpdate");
+            Input.pressed.Clear();
 
             objects.RemoveAll(x => x.destroyed);
             var next = SceneManagement.SceneManager.next;

@@ -217,18 +217,25 @@ namespace UnityEngine
     public static class Input
     {
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        /// <summary>Keys pressed this frame; the end of each frame clears it.</summary>
+        internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 
         public static bool GetKey(KeyCode key)
         {
             return held.Contains(key);
         }
 
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return pressed.Contains(key);
+        }
+
         /// <summary>Stand-in only: the start presses and releases keys.</summary>
         public static void SetKey(KeyCode key, bool down)
         {
-            if (down)
-                held.Add(key);
-            else
+            if (down && held.Add(key))
+                pressed.Add(key);
+            else if (!down)
                 held.Remove(key);
         }
     }

@@ -127,6 +127,13 @@ public class RulesTests
         Assert.Empty(deck.DebugDiscards());
         Assert.Equal(55, deck.DebugCards().Count);
         Assert.Equal(new Deck().DebugCards().OrderBy(x => x.ToString()), deck.DebugCards().OrderBy(x => x.ToString()));
+
+        // A wild joker ahead of a deck joker in the hand: the deck joker comes back once.
+        deck = new Deck();
+        deck.Draw(new Draw { WildChance = 1f });
+        deck.Draw(draw);
+        deck.Reset();
+        Assert.Equal(55, deck.DebugCards().Count);
     }
 
     [Fact]

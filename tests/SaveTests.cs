@@ -23,7 +23,11 @@ public class SaveTests
         Play.Launch(prefs: prefs);
         Play.Run("play");
         Play.Deal("JK JK JK JK JK");
-        var cards = Cards(Play.Run("play"));
+        Play.Run("play");
+        Play.Run("tap 4");
+        Play.Run("tap 5");
+        Play.Stack("JK JK");
+        var cards = Cards(Play.Run("draw"));
         var deck = Play.Hand.Deck.DebugCards();
         Play.Run("pause");
         Assert.Contains("buttons: play, rules, stats", Play.Run("leave"));
