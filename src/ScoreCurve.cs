@@ -26,14 +26,14 @@ public static class ScoreCurve
             return 1;
 
         if (sessions > MAX_MAX_SESSION)
-            return 3;
+            return MIN_START;
 
         if (sessions > MAX_SESSION)
             return GetEndgameStart(sessions);
 
         // Level 1 maps to progress 0 and level 31 to 1; Hermite eases the start from 30 down to 3.
-        float progress = (sessions - 1) / 30f;
-        return (int) Math.Round(Mathfx.Hermite(30f, 3f, progress));
+        float progress = (sessions - 1) / (float) MAX_SESSION;
+        return (int) Math.Round(Mathfx.Hermite(30f, MIN_START, progress));
     }
 
     private static int GetEndgameStart(int sessions)
@@ -48,7 +48,7 @@ public static class ScoreCurve
         else if (extra % 4 != 0)
             offset = 2;
 
-        return 3 + offset;
+        return MIN_START + offset;
     }
 
     public static int GetTarget(int sessions, int start)
@@ -58,7 +58,7 @@ public static class ScoreCurve
             return 99 + (sessions - MAX_SESSION) * 5;
 
         // Progress 0 to 1 over levels 0 to 30; the eased 5..99 is added to the start.
-        float progress = sessions / 30f;
+        float progress = sessions / (float) MAX_SESSION;
         float target = Mathfx.Hermite(5f, 99f, progress);
         return start + (int) target;
     }
