@@ -10,23 +10,23 @@ public class TwoPairStrategy : ScoreStrategy
     {
         var wilds = cards.Wilds;
         
-        var values2 = cards.ValueMap.Values.ToList();
-        var values2a = values2[0];
+        var groups = cards.ValueMap.Values.ToList();
+        var first = groups[0];
         
         // Jokers are counted twice here, once in pairTotal and again in wildsTotal.
-        int pairTotal = values2a.Count + wilds.Count;
+        int pairTotal = first.Count + wilds.Count;
         int wildsTotal = wilds.Count;
         
         // With no jokers this needs a largest group of two; any joker pushes the sum past 2.
         if (pairTotal + wildsTotal == 2)
         {
-            var values2b = values2[1];
-            var pairB = values2b.Count;
+            var second = groups[1];
+            var pairB = second.Count;
 
             // The second group must itself be a real pair with no joker.
             if (pairB == 2)
             {
-                return new ScoreObject(values.TwoPair, values2a.Concat(wilds).Concat(values2b).ToList());
+                return new ScoreObject(values.TwoPair, first.Concat(wilds).Concat(second).ToList());
             }
         }
 
