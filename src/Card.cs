@@ -13,10 +13,10 @@ public class Card
     {
     }
 
-    public Card(CardSuit? suit, CardValue? Value)
+    public Card(CardSuit? suit, CardValue? value)
     {
         Suit = suit;
-        this.Value = Value;
+        Value = value;
     }
 
     public static Card NewJoker() {
