@@ -750,9 +750,9 @@ public class UIHand : MonoBehaviour {
 		return false;
 	}
 
-	void ShowBonus(int score) {
-		this.score.AddBonus(score);
-		this.BonusText.text = "+" + score.ToString("n0");
+	void ShowBonus(int bonus) {
+		this.score.AddBonus(bonus);
+		this.BonusText.text = "+" + bonus.ToString("n0");
 		this.Invoke("PlayBonus", 1);
 	}
 
